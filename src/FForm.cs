@@ -1,5 +1,4 @@
 using DevExpress.UserSkins;
-using DevExpress.Skins;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraEditors;
 

@@ -141,6 +141,7 @@ namespace QuateFen
                     RallanoCon.Show(this, exp.ToString(), "Details", new[] { DialogResult.OK }, Data.close);
                 }
                 Close();
+                return;
             }
             FillAnsicht();
 

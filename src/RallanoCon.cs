@@ -72,7 +72,7 @@ namespace QuateFen
       get { return RowCount; }
     }
 
-    public static DialogResult Show(IWin32Window owner, string text, string caption, DialogResult[] buttons, Icon icon, int defaultButton)
+    public static DialogResult Show(IWin32Window owner, string text, string caption, DialogResult[] buttons, Icon icon, int defaultButton = 0)
     {
       // Create a new Form that encapsulates both MessageBoxArgs and MessageBoxForm functionality.
       XtraMessageBoxForm form = new XtraMessageBoxForm();

@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Xunit;
+
+// The program keeps its connection and views in static state: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace QuateFen.Tests
+{
+    /// <summary>Starts the program's form on the stand-in database and drives it as a user does.</summary>
+    public static class TestSupport
+    {
+        /// <summary>The stand-in database that stubs/db/start.sh loads.</summary>
+        public const string ConnectionString = "Driver={MariaDB Unicode};Server=localhost;Database=PUB;User=quatefen;Password=quatefen;";
+
+        // Mono keeps the process's arguments here; Environment.GetCommandLineArgs reads them back.
+        [DllImport("__Internal")]
+        static extern int mono_runtime_set_main_args(int argc, string[] argv);
+
+        /// <summary>Starts Mainform as "QuateFen.exe &lt;connection&gt;" does, answering the boxes that open meanwhile.</summary>
+        public static Mainform Start(string connection = ConnectionString, Func<Form, bool> answer = null)
+        {
+            mono_runtime_set_main_args(2, new[] { "QuateFen.exe", connection });
+            var form = new Mainform();
+            Answering(() => { form.Show(); Application.DoEvents(); }, answer ?? (f => false));
+            return form;
+        }
+
+        /// <summary>A private field of the program's object, e.g. Get&lt;PivotGridControl&gt;(form, "pivotGrid").</summary>
+        public static T Get<T>(object owner, string field)
+        {
+            return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Runs the action; each form that opens meanwhile is handed once to answer, which must close
+        /// it (e.g. by PerformClick on one of its buttons) and say whether it knew the form. Returns the
+        /// captions of the forms that opened, in order; one that answer did not know fails the test.
+        /// </summary>
+        public static List<string> Answering(Action action, Func<Form, bool> answer)
+        {
+            var before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            var seen = new List<string>();
+            var unknown = new List<string>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.Visible || !f.Modal || !before.Add(f)) continue;
+                    seen.Add(f.Text);
+                    if (!answer(f)) { unknown.Add(f.Text + ": " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text))); f.Close(); }
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            Assert.Empty(unknown);
+            return seen;
+        }
+
+        /// <summary>Presses the button with this text on the form.</summary>
+        public static void Press(Form form, string text)
+        {
+            All(form).OfType<Button>().First(b => b.Text == text).PerformClick();
+        }
+
+        public static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control d in All(c)) yield return d;
+            }
+        }
+
+        /// <summary>The entries of the toolbar's view list, as the user sees them.</summary>
+        public static List<ToolStripItem> ViewEntries(Mainform form)
+        {
+            return All(form).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripDropDownButton>())
+                .SelectMany(b => b.DropDownItems.Cast<ToolStripItem>()).ToList();
+        }
+
+        /// <summary>
+        /// Picks a view in the toolbar list and answers the period dialog with von / bis (null keeps
+        /// what it shows) and OK; other forms go to answer. Returns the captions of the forms seen.
+        /// </summary>
+        public static List<string> PickView(Mainform form, string caption, string von = null, string bis = null, Func<Form, bool> answer = null)
+        {
+            return Answering(() => { ViewEntries(form).First(i => i.Text == caption).PerformClick(); Application.DoEvents(); }, f =>
+            {
+                if (f.Text != "Zeitraum wählen") return answer != null && answer(f);
+                var boxes = All(f).OfType<MaskedTextBox>().ToList();
+                if (von != null) boxes[0].Text = von;
+                if (bis != null) boxes[1].Text = bis;
+                Press(f, "OK");
+                return true;
+            });
+        }
+    }
+}
