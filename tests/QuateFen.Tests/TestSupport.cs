@@ -39,13 +39,17 @@ namespace QuateFen.Tests
         /// <summary>
         /// Runs the action; each form that opens meanwhile is handed once to answer, which must close
         /// it (e.g. by PerformClick on one of its buttons) and say whether it knew the form. Returns the
-        /// captions of the forms that opened, in order; one that answer did not know fails the test.
+        /// captions of the forms that opened, in order; one that answer did not know, or an exception
+        /// that reached the program's message loop, fails the test.
         /// </summary>
         public static List<string> Answering(Action action, Func<Form, bool> answer)
         {
             var before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             var seen = new List<string>();
             var unknown = new List<string>();
+            var errors = new List<Exception>();
+            System.Threading.ThreadExceptionEventHandler record = (s, e) => errors.Add(e.Exception);
+            Application.ThreadException += record;
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
@@ -58,8 +62,9 @@ namespace QuateFen.Tests
             };
             timer.Start();
             try { action(); }
-            finally { timer.Stop(); timer.Dispose(); }
+            finally { timer.Stop(); timer.Dispose(); Application.ThreadException -= record; }
             Assert.Empty(unknown);
+            if (errors.Count > 0) throw new InvalidOperationException("The program failed: " + errors[0].Message, errors[0]);
             return seen;
         }
 
