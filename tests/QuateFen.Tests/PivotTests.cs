@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Odbc;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraPivotGrid;
+using QuateFen.Properties;
+using Xunit;
+
+namespace QuateFen.Tests
+{
+    /// <summary>The pivot Mainform shows for a view, read from the grid inside its pivotGrid.</summary>
+    public class PivotTests
+    {
+        // Header line first, then the pivot's rows; the grand total row is the last.
+        static List<string[]> Shown(Mainform form)
+        {
+            Application.DoEvents();
+            var grid = TestSupport.Get<PivotGridControl>(form, "pivotGrid").Controls.OfType<DataGridView>().Single();
+            var lines = new List<string[]> { grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray() };
+            lines.AddRange(grid.Rows.Cast<DataGridViewRow>()
+                .Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)).ToArray()));
+            return lines;
+        }
+
+        // The cell in the column with this header, in the first row that starts with these values.
+        static string Cell(List<string[]> t, string column, params string[] row)
+        {
+            int c = Array.IndexOf(t[0], column);
+            Assert.True(c >= 0, column + " not in " + string.Join(", ", t[0]));
+            return t.Skip(1).First(l => row.Select((v, i) => l[i] == v).All(b => b))[c];
+        }
+
+        static string Dec(decimal d) { return string.Format("{0:#,##0.00;-#,##0.00}", d); }
+
+        static void Sql(string statement)
+        {
+            using (var con = new OdbcConnection(TestSupport.ConnectionString))
+            {
+                con.Open();
+                new OdbcCommand(statement, con).ExecuteNonQuery();
+            }
+        }
+
+        [Fact]
+        public void KontakthistorieShowsTheSumsOfDauerPerKundeBearbeiterAndArt()
+        {
+            var form = TestSupport.Start();
+            TestSupport.PickView(form, "Kontakthistorie", "01.01.2026", "31.12.2026");
+            var t = Shown(form);
+            form.Close();
+
+            Assert.Equal(new[] { "Kunde", "Bearbeiter", "Besuch | Dauer", "Besuch | Anzahl", "Telefon | Dauer", "Telefon | Anzahl",
+                "Gesamtergebnis | Dauer", "Gesamtergebnis | Anzahl" }, t[0]);
+            Assert.Equal(Dec(2.00m), Cell(t, "Besuch | Dauer", "Stadtwerke Nord", "Meier"));
+            Assert.Equal(Dec(0.75m), Cell(t, "Telefon | Dauer", "Stadtwerke Nord", "Schulz"));
+            Assert.Equal("", Cell(t, "Besuch | Dauer", "Klinik am Park", "Schulz"));
+            Assert.Equal(Dec(2.50m), Cell(t, "Gesamtergebnis | Dauer", "Stadtwerke Nord", "Meier"));
+            Assert.Equal(Dec(3.50m), Cell(t, "Besuch | Dauer", "Gesamtergebnis"));
+            Assert.Equal(Dec(5.00m), Cell(t, "Gesamtergebnis | Dauer", "Gesamtergebnis"));
+            Assert.Equal("5", Cell(t, "Gesamtergebnis | Anzahl", "Gesamtergebnis"));
+            Assert.Equal(6, t.Count); // header, four Kunde/Bearbeiter rows, grand total
+        }
+
+        [Fact]
+        public void AZeroSumIsShownBlank()
+        {
+            // 2027 holds only this contact, so other tests' periods do not see it.
+            Sql("INSERT INTO PUB.KTH VALUES (1, 9901, '2027-06-01', 'Brief', 'Stadtwerke Nord', 'Meier', 0.00)");
+            try
+            {
+                var form = TestSupport.Start();
+                TestSupport.PickView(form, "Kontakthistorie", "01.01.2027", "31.12.2027");
+                var t = Shown(form);
+                form.Close();
+
+                Assert.Equal("", Cell(t, "Brief | Dauer", "Stadtwerke Nord", "Meier"));
+                Assert.Equal("1", Cell(t, "Brief | Anzahl", "Stadtwerke Nord", "Meier"));
+                Assert.Equal("", Cell(t, "Gesamtergebnis | Dauer", "Gesamtergebnis"));
+            }
+            finally { Sql("DELETE FROM PUB.KTH WHERE KTHKEY = 9901"); }
+        }
+
+        [Fact]
+        public void LohnPercentIsTheRatioOfTheSums()
+        {
+            var form = TestSupport.Start();
+            TestSupport.PickView(form, "Lohn Faktur Auswertung einfach", "01.12.2026", "31.12.2026");
+            var t = Shown(form);
+            form.Close();
+
+            // Lohn 50 / Faktur 100 and Lohn 300 / Faktur 400: 350 / 500.
+            int c = Array.FindLastIndex(t[0], h => h == "Lohn %" || h.EndsWith(" | Lohn %"));
+            Assert.True(c >= 0, string.Join(", ", t[0]));
+            Assert.Equal("Gesamtergebnis", t.Last()[0]);
+            Assert.Equal(string.Format("{0:p}", 0.7m), t.Last()[c]);
+        }
+
+        [Fact]
+        public void TageszeitGroupsAreVormittagNachmittagAbend()
+        {
+            var form = TestSupport.Start();
+            TestSupport.PickView(form, "Anzahl Mitarbeiter pro Anfangs-Stunde", "01.12.2026", "31.12.2026");
+            var t = Shown(form);
+            form.Close();
+
+            // Tageszeit as a column field names the column groups, as a row field fills its column.
+            int c = Array.IndexOf(t[0], "Tageszeit");
+            var seen = c >= 0 ? t.Skip(1).Select(l => l[c]) : t[0].SelectMany(h => h.Split(new[] { " | " }, StringSplitOptions.None));
+            Assert.Equal(new[] { "Vormittag", "Nachmittag", "Abend" },
+                seen.Where(s => s == "Vormittag" || s == "Nachmittag" || s == "Abend").Distinct());
+        }
+
+        [Fact]
+        public void ASavedLayoutIsRestoredWhenTheViewIsPickedAgain()
+        {
+            string before = Settings.Default.Dateipfad;
+            string folder = Path.Combine(Path.GetTempPath(), "quatefen-layout-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            // Mainform joins folder and file with "\\"; under Mono that is one file name.
+            string file = folder + "\\Kontakthistorie.xml";
+            try
+            {
+                Settings.Default.Dateipfad = folder;
+                var form = TestSupport.Start();
+                TestSupport.PickView(form, "Kontakthistorie", "01.01.2026", "31.12.2026");
+                // The user drags Bearbeiter from the rows to the columns.
+                TestSupport.Get<PivotGridControl>(form, "pivotGrid").Fields.First(f => f.Caption == "Bearbeiter").Area = PivotArea.ColumnArea;
+                string save = TestSupport.Get<BarButtonItem>(form, "barButtonSave").Caption;
+                TestSupport.All(form).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).First(i => i.Text == save).PerformClick();
+                Assert.True(File.Exists(file));
+
+                TestSupport.PickView(form, "Kontakthistorie", "01.01.2026", "31.12.2026");
+                var t = Shown(form);
+                form.Close();
+
+                Assert.Equal("Kunde", t[0][0]);
+                Assert.DoesNotContain("Bearbeiter", t[0]);
+                Assert.Equal(Dec(2.00m), Cell(t, "Besuch | Meier | Dauer", "Stadtwerke Nord"));
+                Assert.Equal(Dec(0.75m), Cell(t, "Telefon | Schulz | Dauer", "Stadtwerke Nord"));
+            }
+            finally
+            {
+                Settings.Default.Dateipfad = before;
+                Settings.Default.Save();
+                File.Delete(file);
+                Directory.Delete(folder);
+            }
+        }
+    }
+}
