@@ -259,7 +259,12 @@ namespace QuateFen
 
             // Temporär verwendete längerfristige Zeiträume inital mit längerfristigem Datum befüllen
             #region Datums Berechnung
-            if (barListAnsicht.Caption.Equals("Lohnabrechnung gesamt") || barListAnsicht.Caption.Equals("unbewertete Lohn Datensätze") || barListAnsicht.Caption.Equals("unbewertete Faktur Datensätze") || barListAnsicht.Caption.Equals("bewertete Faktur Datensätze ohne Rechnung") || barListAnsicht.Caption.Equals("Lohnabrechnung gesamt mit Sollstunden"))
+            if (bLohnabrechnungSollstunden && barListAnsicht.Caption.Equals("Lohnabrechnung gesamt mit Sollstunden"))
+            {                
+                vonDat = dVon.ToShortDateString();
+                bisDat = dBis.ToShortDateString();
+            }
+            else if (barListAnsicht.Caption.Equals("Lohnabrechnung gesamt") || barListAnsicht.Caption.Equals("unbewertete Lohn Datensätze") || barListAnsicht.Caption.Equals("unbewertete Faktur Datensätze") || barListAnsicht.Caption.Equals("bewertete Faktur Datensätze ohne Rechnung") || barListAnsicht.Caption.Equals("Lohnabrechnung gesamt mit Sollstunden"))
             {
                 // Pay and invoice views, Kontakthistorie and all other views each keep their own
                 // stored range.
@@ -270,11 +275,6 @@ namespace QuateFen
             {
                 vonDat = Settings.Default.VonDatKontakt;
                 bisDat = Settings.Default.BisDatKontakt;
-            }
-            else if (bLohnabrechnungSollstunden && barListAnsicht.Caption.Equals("Lohnabrechnung gesamt mit Sollstunden"))
-            {                
-                vonDat = dVon.ToShortDateString();
-                bisDat = dBis.ToShortDateString();
             }
             else
             {
@@ -549,7 +549,7 @@ namespace QuateFen
                 // minutes/60 × BETR, scaled by BFA_ZUSPRZ percent when that is set. Example: 120
                 // minutes at 15 give 30, and with ZUSPRZ 50 they give 15. Otherwise BFA_MENGE ×
                 // BETR is used while BFA_MIN is at most 1.
-                string query3 = "SELECT b.BFA_DATUM, b.ESJKEY, b.SOBKEY, SUM(CASE WHEN BFA_BETR = 0 THEN 0 ELSE CASE WHEN b.BFA_WTPROTWMSH = 'H' OR b.BFA_WTPROTWMSH = '' THEN CASE WHEN b.BFA_ZUSPRZ = 0 THEN (b.BFA_MIN / 60) * b.BFA_BETR ELSE (((b.BFA_MIN / 60) / 100) * b.BFA_ZUSPRZ) * b.BFA_BETR END ELSE CASE WHEN b.BFA_MIN <= 1 THEN CASE WHEN b.BFA_ZUSPRZ = 0 THEN (b.BFA_MENGE * b.BFA_BETR) ELSE ((b.BFA_MENGE * b.BFA_BETR) * b.BFA_ZUSPRZ) / 100 END ELSE CASE WHEN b.BFA_ZUSPRZ = 0 THEN (b.BFA_MIN / 60) * b.BFA_BETR ELSE (((b.BFA_MIN / 60) / 100) * BFA.BFA_ZUSPRZ) * b.BFA_BETR END END END END) AS 'Bewertete Summe'\r\n                            FROM PUB.BFA b \r\n                            WHERE b.SMAKEY mandant    \r\n                            GROUP BY b.BFA_DATUM, b.ESJKEY, b.SOBKEY";
+                string query3 = "SELECT b.BFA_DATUM, b.ESJKEY, b.SOBKEY, SUM(CASE WHEN BFA_BETR = 0 THEN 0 ELSE CASE WHEN b.BFA_WTPROTWMSH = 'H' OR b.BFA_WTPROTWMSH = '' THEN CASE WHEN b.BFA_ZUSPRZ = 0 THEN (b.BFA_MIN / 60) * b.BFA_BETR ELSE (((b.BFA_MIN / 60) / 100) * b.BFA_ZUSPRZ) * b.BFA_BETR END ELSE CASE WHEN b.BFA_MIN <= 1 THEN CASE WHEN b.BFA_ZUSPRZ = 0 THEN (b.BFA_MENGE * b.BFA_BETR) ELSE ((b.BFA_MENGE * b.BFA_BETR) * b.BFA_ZUSPRZ) / 100 END ELSE CASE WHEN b.BFA_ZUSPRZ = 0 THEN (b.BFA_MIN / 60) * b.BFA_BETR ELSE (((b.BFA_MIN / 60) / 100) * b.BFA_ZUSPRZ) * b.BFA_BETR END END END END) AS 'Bewertete Summe'\r\n                            FROM PUB.BFA b \r\n                            WHERE b.SMAKEY mandant    \r\n                            GROUP BY b.BFA_DATUM, b.ESJKEY, b.SOBKEY";
                 string query4 = "SELECT o.SOBKEY, o.TBSKEY\r\n                            FROM PUB.SOB o \r\n                            WHERE o.SMAKEY mandant\r\n                            GROUP BY o.SOBKEY, o.TBSKEY";
                 string query5 = "SELECT e.ESJKEY, e.SOBKEY, e.TBSKEY, e.ESJ_STDNWUEBNKZ, e.ESJ_Arbeitszeit, e.SPEKEY, e.AAKKEY, ESJ_DATUM\r\n                            FROM PUB.ESJ e \r\n                            WHERE e.SMAKEY mandant AND e.ESJ_SLKANFAKT = 1   \r\n                            GROUP BY e.ESJKEY, e.SOBKEY, e.TBSKEY, e.ESJ_STDNWUEBNKZ, e.ESJ_Arbeitszeit, e.SPEKEY, e.AAKKEY, ESJ_DATUM";
                 string query6 = "SELECT a.AAK_ID, a.AAKKEY, a.SOBKEY, a.SPEKEY, a.AAK_VONDATUM, a.AAK_BISDATUM\r\n                            FROM PUB.AAK a\r\n                            WHERE a.SMAKEY mandant AND a.SMAKEY_Einsatz mandant AND a.SNLKEY_Heimat = 0 AND a.SNLKEY_Einsatz = 0 AND a.SOBKEY > 0 AND a.AAKKEY <> 'PA' AND a.AAK_STATUS = 'A' AND a.TPKKEY = ''\r\n                            GROUP BY a.AAK_ID, a.AAKKEY, a.SOBKEY, a.SPEKEY, a.AAK_VONDATUM, a.AAK_BISDATUM";
@@ -1274,9 +1274,8 @@ namespace QuateFen
                         dRSS["Leistung"] = sDatKonvert[1].ToString();
                         dRSS["Leistungsbezeichnung"] = sDatKonvert[2].ToString();
                         dRSS["BLO_DATUM"] = new DateTime(int.Parse(sDatKonvert[3]), int.Parse(sDatKonvert[4]), 1);
-                        // Minutes become hours by integer division, which drops the remainder: 150
-                        // minutes give 2 and 59 give 0.
-                        dRSS["Soll-Stunden Objekt"] = Convert.ToInt32(iValuePair.Value) / 60;
+                        // Minutes become hours as a decimal: 150 minutes give 2.5.
+                        dRSS["Soll-Stunden Objekt"] = Convert.ToDecimal(iValuePair.Value) / 60;
                         dtErgebnisSollstunden.Rows.Add(dRSS);
                     }
                 }                    
@@ -1869,7 +1868,7 @@ namespace QuateFen
                     else
                     {
                         TimeSpan timeSpan = TimeSpan.FromMinutes(Convert.ToDouble(e.Value));
-                        if (e.DataField.ToString() == "BisZeit" && e.Value.ToString() == "1440")
+                        if (e.DataField.ToString() == "Bis (Ist)" && e.Value.ToString() == "1440")
                         {
                             e.DisplayText = timeSpan.Hours.ToString("24") + ":" + timeSpan.Minutes.ToString("00");
                         }
