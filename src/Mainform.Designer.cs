@@ -382,10 +382,10 @@ namespace QuateFen
                 tbBisDatum.Click += tbBisDatum_Click;
                 tbVonDatum.Leave += tbVonDatum_Leave;
                 tbBisDatum.Leave += tbBisDatum_Leave;
-                tbVonDatum.Text = string.Format("{0:d}", valueVonDatum);
-                tbBisDatum.Text = string.Format("{0:d}", valueBisDatum);
                 tbVonDatum.Mask = "00/00/0000";
                 tbBisDatum.Mask = "99/99/9999";
+                tbVonDatum.Text = string.Format("{0:d}", valueVonDatum);
+                tbBisDatum.Text = string.Format("{0:d}", valueBisDatum);
 
                 buttonOk.Text = "OK";
                 buttonCancel.Text = "Abbrechen";
