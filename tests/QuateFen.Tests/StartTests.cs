@@ -43,7 +43,7 @@ namespace QuateFen.Tests
         }
 
         [Fact]
-        public void ExecuteDataReadsTheSameRowsAsGetDataTable()
+        public void ExecuteDataReadsTheSameRowsAsGetDataTableAndDataSetToArrayListOneColumn()
         {
             RallanoCon.ConnectionString = TestSupport.ConnectionString;
             RallanoCon.Query = "SELECT Query_ID, Ansicht, KzAuslieferung FROM PUB.PIV_QUERY ORDER BY Query_ID";
@@ -54,6 +54,7 @@ namespace QuateFen.Tests
             Assert.Equal(read.Rows.Count, RallanoCon.Count);
             Assert.Equal(filled.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)),
                 read.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)));
+            Assert.Equal(read.Rows.Cast<DataRow>().Select(r => r["Ansicht"]), CustomQuerys.DataSetToArrayList(1, read).Cast<object>());
         }
     }
 }

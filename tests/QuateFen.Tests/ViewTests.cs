@@ -58,10 +58,12 @@ namespace QuateFen.Tests
         [InlineData("Lohn Faktur Auswertung einfach", "SOB_NAME1", "Rathaus", "Schule Nord")]
         public void LohnFakturMergesPayAndInvoiceRowsWithDifferences(string view, string key, string first, string second)
         {
-            DataTable t = Load(view, "01.12.2026", "31.12.2026");
+            string status = null;
+            DataTable t = Load(view, "01.12.2026", "31.12.2026", f => status = Caption(f, "barStatistics"));
 
             // Three pay rows and three invoice rows of Niederlassung 1 in December; Niederlassung 2 is left out.
             Assert.Equal(6, t.Rows.Count);
+            if (!view.EndsWith("einfach")) Assert.StartsWith("6 Datensätze in ", status);   // CustomQuerys.Count
             Assert.Equal(50m, Sum(t, "Lohn Betrag", key + " = '" + first + "'"));
             Assert.Equal(100m, Sum(t, "Faktur Betrag", key + " = '" + first + "'"));
             Assert.Equal(50m, Sum(t, "Differenz Betrag", key + " = '" + first + "'"));
