@@ -14,25 +14,6 @@ namespace QuateFen.Tests
     /// <summary>The pivot Mainform shows for a view, read from the grid inside its pivotGrid.</summary>
     public class PivotTests
     {
-        // Header line first, then the pivot's rows; the grand total row is the last.
-        static List<string[]> Shown(Mainform form)
-        {
-            Application.DoEvents();
-            var grid = TestSupport.Get<PivotGridControl>(form, "pivotGrid").Controls.OfType<DataGridView>().Single();
-            var lines = new List<string[]> { grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray() };
-            lines.AddRange(grid.Rows.Cast<DataGridViewRow>()
-                .Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)).ToArray()));
-            return lines;
-        }
-
-        // The cell in the column with this header, in the first row that starts with these values.
-        static string Cell(List<string[]> t, string column, params string[] row)
-        {
-            int c = Array.IndexOf(t[0], column);
-            Assert.True(c >= 0, column + " not in " + string.Join(", ", t[0]));
-            return t.Skip(1).First(l => row.Select((v, i) => l[i] == v).All(b => b))[c];
-        }
-
         static string Dec(decimal d) { return string.Format("{0:#,##0.00;-#,##0.00}", d); }
 
         static void Sql(string statement)
@@ -49,18 +30,18 @@ namespace QuateFen.Tests
         {
             var form = TestSupport.Start();
             TestSupport.PickView(form, "Kontakthistorie", "01.01.2026", "31.12.2026");
-            var t = Shown(form);
+            var t = TestSupport.Shown(form);
             form.Close();
 
             Assert.Equal(new[] { "Kunde", "Bearbeiter", "Besuch | Dauer", "Besuch | Anzahl", "Telefon | Dauer", "Telefon | Anzahl",
                 "Gesamtergebnis | Dauer", "Gesamtergebnis | Anzahl" }, t[0]);
-            Assert.Equal(Dec(2.00m), Cell(t, "Besuch | Dauer", "Stadtwerke Nord", "Meier"));
-            Assert.Equal(Dec(0.75m), Cell(t, "Telefon | Dauer", "Stadtwerke Nord", "Schulz"));
-            Assert.Equal("", Cell(t, "Besuch | Dauer", "Klinik am Park", "Schulz"));
-            Assert.Equal(Dec(2.50m), Cell(t, "Gesamtergebnis | Dauer", "Stadtwerke Nord", "Meier"));
-            Assert.Equal(Dec(3.50m), Cell(t, "Besuch | Dauer", "Gesamtergebnis"));
-            Assert.Equal(Dec(5.00m), Cell(t, "Gesamtergebnis | Dauer", "Gesamtergebnis"));
-            Assert.Equal("5", Cell(t, "Gesamtergebnis | Anzahl", "Gesamtergebnis"));
+            Assert.Equal(Dec(2.00m), TestSupport.Cell(t, "Besuch | Dauer", "Stadtwerke Nord", "Meier"));
+            Assert.Equal(Dec(0.75m), TestSupport.Cell(t, "Telefon | Dauer", "Stadtwerke Nord", "Schulz"));
+            Assert.Equal("", TestSupport.Cell(t, "Besuch | Dauer", "Klinik am Park", "Schulz"));
+            Assert.Equal(Dec(2.50m), TestSupport.Cell(t, "Gesamtergebnis | Dauer", "Stadtwerke Nord", "Meier"));
+            Assert.Equal(Dec(3.50m), TestSupport.Cell(t, "Besuch | Dauer", "Gesamtergebnis"));
+            Assert.Equal(Dec(5.00m), TestSupport.Cell(t, "Gesamtergebnis | Dauer", "Gesamtergebnis"));
+            Assert.Equal("5", TestSupport.Cell(t, "Gesamtergebnis | Anzahl", "Gesamtergebnis"));
             Assert.Equal(6, t.Count); // header, four Kunde/Bearbeiter rows, grand total
         }
 
@@ -73,12 +54,12 @@ namespace QuateFen.Tests
             {
                 var form = TestSupport.Start();
                 TestSupport.PickView(form, "Kontakthistorie", "01.01.2027", "31.12.2027");
-                var t = Shown(form);
+                var t = TestSupport.Shown(form);
                 form.Close();
 
-                Assert.Equal("", Cell(t, "Brief | Dauer", "Stadtwerke Nord", "Meier"));
-                Assert.Equal("1", Cell(t, "Brief | Anzahl", "Stadtwerke Nord", "Meier"));
-                Assert.Equal("", Cell(t, "Gesamtergebnis | Dauer", "Gesamtergebnis"));
+                Assert.Equal("", TestSupport.Cell(t, "Brief | Dauer", "Stadtwerke Nord", "Meier"));
+                Assert.Equal("1", TestSupport.Cell(t, "Brief | Anzahl", "Stadtwerke Nord", "Meier"));
+                Assert.Equal("", TestSupport.Cell(t, "Gesamtergebnis | Dauer", "Gesamtergebnis"));
             }
             finally { Sql("DELETE FROM PUB.KTH WHERE KTHKEY = 9901"); }
         }
@@ -88,7 +69,7 @@ namespace QuateFen.Tests
         {
             var form = TestSupport.Start();
             TestSupport.PickView(form, "Lohn Faktur Auswertung einfach", "01.12.2026", "31.12.2026");
-            var t = Shown(form);
+            var t = TestSupport.Shown(form);
             form.Close();
 
             // Lohn 50 / Faktur 100 and Lohn 300 / Faktur 400: 350 / 500.
@@ -103,7 +84,7 @@ namespace QuateFen.Tests
         {
             var form = TestSupport.Start();
             TestSupport.PickView(form, "Anzahl Mitarbeiter pro Anfangs-Stunde", "01.12.2026", "31.12.2026");
-            var t = Shown(form);
+            var t = TestSupport.Shown(form);
             form.Close();
 
             // Tageszeit as a column field names the column groups, as a row field fills its column.
@@ -133,13 +114,13 @@ namespace QuateFen.Tests
                 Assert.True(File.Exists(file));
 
                 TestSupport.PickView(form, "Kontakthistorie", "01.01.2026", "31.12.2026");
-                var t = Shown(form);
+                var t = TestSupport.Shown(form);
                 form.Close();
 
                 Assert.Equal("Kunde", t[0][0]);
                 Assert.DoesNotContain("Bearbeiter", t[0]);
-                Assert.Equal(Dec(2.00m), Cell(t, "Besuch | Meier | Dauer", "Stadtwerke Nord"));
-                Assert.Equal(Dec(0.75m), Cell(t, "Telefon | Schulz | Dauer", "Stadtwerke Nord"));
+                Assert.Equal(Dec(2.00m), TestSupport.Cell(t, "Besuch | Meier | Dauer", "Stadtwerke Nord"));
+                Assert.Equal(Dec(0.75m), TestSupport.Cell(t, "Telefon | Schulz | Dauer", "Stadtwerke Nord"));
             }
             finally
             {

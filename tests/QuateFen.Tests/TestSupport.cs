@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using DevExpress.XtraPivotGrid;
 using Xunit;
 
 // The program keeps its connection and views in static state: tests run one at a time.
@@ -105,6 +106,25 @@ namespace QuateFen.Tests
                 Press(f, "OK");
                 return true;
             });
+        }
+
+        /// <summary>The pivot as the grid inside the form's pivotGrid shows it: header line first, then the pivot's rows; the grand total row is the last.</summary>
+        public static List<string[]> Shown(Mainform form)
+        {
+            Application.DoEvents();
+            var grid = Get<PivotGridControl>(form, "pivotGrid").Controls.OfType<DataGridView>().Single();
+            var lines = new List<string[]> { grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray() };
+            lines.AddRange(grid.Rows.Cast<DataGridViewRow>()
+                .Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)).ToArray()));
+            return lines;
+        }
+
+        /// <summary>The cell in the column with this header, in the one row that starts with these values.</summary>
+        public static string Cell(List<string[]> t, string column, params string[] row)
+        {
+            int c = Array.IndexOf(t[0], column);
+            Assert.True(c >= 0, column + " not in " + string.Join(", ", t[0]));
+            return t.Skip(1).Single(l => row.Select((v, i) => l[i] == v).All(b => b))[c];
         }
     }
 }

@@ -147,10 +147,8 @@ namespace QuateFen.Tests
             // Slip 4: the 24:00 case tested the field "BisZeit" and showed 1440 as 00:00.
             Load("Zeitimport", "01.12.2026", "31.12.2026", f =>
             {
-                DataGridView grid = TestSupport.All(TestSupport.Get<PivotGridControl>(f, "pivotGrid")).OfType<DataGridView>().Single();
-                var head = grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToList();
-                Func<string, string, string, object> cell = (day, who, field) => grid.Rows.Cast<DataGridViewRow>()
-                    .Single(r => (string)r.Cells[0].Value == day && (string)r.Cells[1].Value == who).Cells[head.IndexOf(field)].Value;
+                var t = TestSupport.Shown(f);
+                Func<string, string, string, string> cell = (day, who, field) => TestSupport.Cell(t, field, day, who);
                 Assert.Equal("18:00", cell("02.12.2026", "Becker, Anna", "Von (Ist)"));
                 Assert.Equal("24:00", cell("02.12.2026", "Becker, Anna", "Bis (Ist)"));
                 Assert.Equal("07:30", cell("01.12.2026", "Becker, Anna", "Von (Ist)"));
