@@ -80,6 +80,21 @@ namespace QuateFen.Tests
         }
 
         [Fact]
+        public void OSatzIsBetragPerStundeWithTheCaptionWhole()
+        {
+            // The captions hold "Ø", which Debian's MariaDB driver cut one character short (stubs/db/maodbc-wchar.c).
+            var form = TestSupport.Start();
+            TestSupport.PickView(form, "Lohn Faktur Auswertung einfach", "01.12.2026", "31.12.2026");
+            var t = TestSupport.Shown(form);
+            form.Close();
+
+            Assert.Equal(Dec(20m), TestSupport.Cell(t, "Lohn Ø-Satz", "Rathaus"));            // 50 / 2.5 h
+            Assert.Equal(Dec(25m), TestSupport.Cell(t, "Faktur Ø-Satz", "Rathaus"));          // 100 / 4 h
+            Assert.Equal(Dec(28m), TestSupport.Cell(t, "Lohn Ø-Satz", "Gesamtergebnis"));     // 350 / 12.5 h
+            Assert.Equal(Dec(500m / 14m), TestSupport.Cell(t, "Faktur Ø-Satz", "Gesamtergebnis"));
+        }
+
+        [Fact]
         public void TageszeitGroupsAreVormittagNachmittagAbend()
         {
             var form = TestSupport.Start();
