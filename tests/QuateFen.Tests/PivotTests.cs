@@ -16,6 +16,16 @@ namespace QuateFen.Tests
     {
         static string Dec(decimal d) { return string.Format("{0:#,##0.00;-#,##0.00}", d); }
 
+        /// <summary>The pivot shown once the view is picked for this period, read before the form closes.</summary>
+        static List<string[]> ShownFor(string view, string von, string bis)
+        {
+            var form = TestSupport.Start();
+            TestSupport.PickView(form, view, von, bis);
+            var t = TestSupport.Shown(form);
+            form.Close();
+            return t;
+        }
+
         static void Sql(string statement)
         {
             using (var con = new OdbcConnection(TestSupport.ConnectionString))
@@ -28,10 +38,7 @@ namespace QuateFen.Tests
         [Fact]
         public void KontakthistorieShowsTheSumsOfDauerPerKundeBearbeiterAndArt()
         {
-            var form = TestSupport.Start();
-            TestSupport.PickView(form, "Kontakthistorie", "01.01.2026", "31.12.2026");
-            var t = TestSupport.Shown(form);
-            form.Close();
+            var t = ShownFor("Kontakthistorie", "01.01.2026", "31.12.2026");
 
             Assert.Equal(new[] { "Kunde", "Bearbeiter", "Besuch | Dauer", "Besuch | Anzahl", "Telefon | Dauer", "Telefon | Anzahl",
                 "Gesamtergebnis | Dauer", "Gesamtergebnis | Anzahl" }, t[0]);
@@ -52,10 +59,7 @@ namespace QuateFen.Tests
             Sql("INSERT INTO PUB.KTH VALUES (1, 9901, '2027-06-01', 'Brief', 'Stadtwerke Nord', 'Meier', 0.00)");
             try
             {
-                var form = TestSupport.Start();
-                TestSupport.PickView(form, "Kontakthistorie", "01.01.2027", "31.12.2027");
-                var t = TestSupport.Shown(form);
-                form.Close();
+                var t = ShownFor("Kontakthistorie", "01.01.2027", "31.12.2027");
 
                 Assert.Equal("", TestSupport.Cell(t, "Brief | Dauer", "Stadtwerke Nord", "Meier"));
                 Assert.Equal("1", TestSupport.Cell(t, "Brief | Anzahl", "Stadtwerke Nord", "Meier"));
@@ -67,10 +71,7 @@ namespace QuateFen.Tests
         [Fact]
         public void LohnPercentIsTheRatioOfTheSums()
         {
-            var form = TestSupport.Start();
-            TestSupport.PickView(form, "Lohn Faktur Auswertung einfach", "01.12.2026", "31.12.2026");
-            var t = TestSupport.Shown(form);
-            form.Close();
+            var t = ShownFor("Lohn Faktur Auswertung einfach", "01.12.2026", "31.12.2026");
 
             // Lohn 50 / Faktur 100 and Lohn 300 / Faktur 400: 350 / 500.
             int c = Array.FindLastIndex(t[0], h => h == "Lohn %" || h.EndsWith(" | Lohn %"));
@@ -83,10 +84,7 @@ namespace QuateFen.Tests
         public void OSatzIsBetragPerStundeWithTheCaptionWhole()
         {
             // The captions hold "Ø", which Debian's MariaDB driver cut one character short (stubs/db/maodbc-wchar.c).
-            var form = TestSupport.Start();
-            TestSupport.PickView(form, "Lohn Faktur Auswertung einfach", "01.12.2026", "31.12.2026");
-            var t = TestSupport.Shown(form);
-            form.Close();
+            var t = ShownFor("Lohn Faktur Auswertung einfach", "01.12.2026", "31.12.2026");
 
             Assert.Equal(Dec(20m), TestSupport.Cell(t, "Lohn Ø-Satz", "Rathaus"));            // 50 / 2.5 h
             Assert.Equal(Dec(25m), TestSupport.Cell(t, "Faktur Ø-Satz", "Rathaus"));          // 100 / 4 h
@@ -97,10 +95,7 @@ namespace QuateFen.Tests
         [Fact]
         public void TageszeitGroupsAreVormittagNachmittagAbend()
         {
-            var form = TestSupport.Start();
-            TestSupport.PickView(form, "Anzahl Mitarbeiter pro Anfangs-Stunde", "01.12.2026", "31.12.2026");
-            var t = TestSupport.Shown(form);
-            form.Close();
+            var t = ShownFor("Anzahl Mitarbeiter pro Anfangs-Stunde", "01.12.2026", "31.12.2026");
 
             // Tageszeit as a column field names the column groups, as a row field fills its column.
             int c = Array.IndexOf(t[0], "Tageszeit");
