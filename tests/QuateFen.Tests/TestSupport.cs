@@ -91,13 +91,19 @@ namespace QuateFen.Tests
                 .SelectMany(b => b.DropDownItems.Cast<ToolStripItem>()).ToList();
         }
 
+        /// <summary>Clicks the view's entry in the toolbar list; the forms that open go to answer, as in Answering.</summary>
+        public static List<string> ClickView(Mainform form, string caption, Func<Form, bool> answer)
+        {
+            return Answering(() => { ViewEntries(form).First(i => i.Text == caption).PerformClick(); Application.DoEvents(); }, answer);
+        }
+
         /// <summary>
         /// Picks a view in the toolbar list and answers the period dialog with von / bis (null keeps
         /// what it shows) and OK; other forms go to answer. Returns the captions of the forms seen.
         /// </summary>
         public static List<string> PickView(Mainform form, string caption, string von = null, string bis = null, Func<Form, bool> answer = null)
         {
-            return Answering(() => { ViewEntries(form).First(i => i.Text == caption).PerformClick(); Application.DoEvents(); }, f =>
+            return ClickView(form, caption, f =>
             {
                 if (f.Text != "Zeitraum wählen") return answer != null && answer(f);
                 var boxes = All(f).OfType<MaskedTextBox>().ToList();

@@ -193,7 +193,7 @@ namespace QuateFen.Tests
             var refusals = new List<string>();
             var inputs = new Queue<string[]>(new[] { new[] { "", "31.12.2026" }, new[] { "31.02.2026", "31.12.2026" },
                 new[] { "10.12.2026", "01.12.2026" }, new[] { "0112", "31.12." + year } });
-            TestSupport.Answering(() => { TestSupport.ViewEntries(form).First(i => i.Text == "Zeitimport").PerformClick(); Application.DoEvents(); }, f =>
+            TestSupport.ClickView(form, "Zeitimport", f =>
             {
                 if (f.Text == "Zeitraum wählen") { dialog = f; box = TestSupport.All(f).OfType<MaskedTextBox>().ToList(); }
                 else { refusals.Add(f.Text + ": " + TestSupport.Get<string>(f, "msgbox_text")); TestSupport.Press(f, "OK"); }
@@ -220,7 +220,7 @@ namespace QuateFen.Tests
             var loaded = TestSupport.Get<PivotGridControl>(form, "pivotGrid").DataSource;
 
             string kontakt = Settings.Default.VonDatKontakt;
-            TestSupport.Answering(() => { TestSupport.ViewEntries(form).First(i => i.Text == "Kontakthistorie").PerformClick(); Application.DoEvents(); },
+            TestSupport.ClickView(form, "Kontakthistorie",
                 f => { TestSupport.Press(f, "Abbrechen"); return true; });
             Assert.Same(loaded, TestSupport.Get<PivotGridControl>(form, "pivotGrid").DataSource);
             Assert.Equal("", Caption(form, "barZeitraum"));
