@@ -1197,6 +1197,7 @@ namespace QuateFen
                         // Aufsumme der Sollstundenanzahl pro PersNr (Kalendertag Mandant, Kalendertag System)
                         for (DateTime i = dVonDat; i.Date <= dBisDat.Date; i = i.AddDays(1))
                         {
+                            sKalenderEintragKey = "";
                             // Calendar keys are KTKKEY.ToString() and i.ToString(), so a day
                             // matches only when both format identically, date and time part alike.
                             // The client calendar (keyed "TBLKEY;date") is used only when

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Odbc;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -26,15 +25,6 @@ namespace QuateFen.Tests
             return t;
         }
 
-        static void Sql(string statement)
-        {
-            using (var con = new OdbcConnection(TestSupport.ConnectionString))
-            {
-                con.Open();
-                new OdbcCommand(statement, con).ExecuteNonQuery();
-            }
-        }
-
         [Fact]
         public void KontakthistorieShowsTheSumsOfDauerPerKundeBearbeiterAndArt()
         {
@@ -56,7 +46,7 @@ namespace QuateFen.Tests
         public void AZeroSumIsShownBlank()
         {
             // 2027 holds only this contact, so other tests' periods do not see it.
-            Sql("INSERT INTO PUB.KTH VALUES (1, 9901, '2027-06-01', 'Brief', 'Stadtwerke Nord', 'Meier', 0.00)");
+            TestSupport.Sql("INSERT INTO PUB.KTH VALUES (1, 9901, '2027-06-01', 'Brief', 'Stadtwerke Nord', 'Meier', 0.00)");
             try
             {
                 var t = ShownFor("Kontakthistorie", "01.01.2027", "31.12.2027");
@@ -65,7 +55,7 @@ namespace QuateFen.Tests
                 Assert.Equal("1", TestSupport.Cell(t, "Brief | Anzahl", "Stadtwerke Nord", "Meier"));
                 Assert.Equal("", TestSupport.Cell(t, "Gesamtergebnis | Dauer", "Gesamtergebnis"));
             }
-            finally { Sql("DELETE FROM PUB.KTH WHERE KTHKEY = 9901"); }
+            finally { TestSupport.Sql("DELETE FROM PUB.KTH WHERE KTHKEY = 9901"); }
         }
 
         [Fact]

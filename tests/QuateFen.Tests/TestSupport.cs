@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Odbc;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -29,6 +30,16 @@ namespace QuateFen.Tests
             var form = new Mainform();
             Answering(() => { form.Show(); Application.DoEvents(); }, answer ?? (f => false));
             return form;
+        }
+
+        /// <summary>Runs one statement on the stand-in database, for a test's own rows.</summary>
+        public static void Sql(string statement)
+        {
+            using (var con = new OdbcConnection(ConnectionString))
+            {
+                con.Open();
+                new OdbcCommand(statement, con).ExecuteNonQuery();
+            }
         }
 
         /// <summary>A private field of the program's object, e.g. Get&lt;PivotGridControl&gt;(form, "pivotGrid").</summary>

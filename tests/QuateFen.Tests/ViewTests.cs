@@ -128,6 +128,19 @@ namespace QuateFen.Tests
         }
 
         [Fact]
+        public void SollstundenSkipsOnlyTheHolidayForWhoDoesNotWorkOnHolidays()
+        {
+            // The calendar entry of one day was kept for the later days: after 25.12. no day counted (144 h).
+            TestSupport.Sql("UPDATE PUB.SPL SET spl_arbtF = 0 WHERE SPEKEY = 101");
+            try
+            {
+                DataTable t = Load("Lohnabrechnung gesamt mit Sollstunden", "01.12.2026", "31.12.2026");
+                Assert.Equal(176m, Sum(t, "Soll-Stunden", "SPEKEY = 101"));   // 23 weekdays less 25.12. x 8 h
+            }
+            finally { TestSupport.Sql("UPDATE PUB.SPL SET spl_arbtF = 1 WHERE SPEKEY = 101"); }
+        }
+
+        [Fact]
         public void AbwesenheitenSpreadsAnAbsenceWithoutObjectOverTheAssignedObjects()
         {
             DataTable t = Load("Abwesenheiten pro Objekt", "01.06.2026", "31.12.2026");
