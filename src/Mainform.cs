@@ -711,8 +711,8 @@ namespace QuateFen
 
 
                         // A TBSKEY of "0", "" or " " counts as no order. Such records are used
-                        // only when their object is in htDataTableObjekte. For flags 2 and 3 the
-                        // object's TBSKEY is stored instead.
+                        // only when their object is in htDataTableObjekte, and the object's TBSKEY
+                        // is stored or used as their key instead.
                         if (rwStundennachweise["TBSKEY"].ToString() == "0" || rwStundennachweise["TBSKEY"].ToString() == "" || rwStundennachweise["TBSKEY"].ToString() == " ")
                         {
                             if (htDataTableObjekte.ContainsKey(rwStundennachweise["SOBKEY"].ToString()))
@@ -726,7 +726,7 @@ namespace QuateFen
                                 }
                                 else
                                 {
-                                    DataRow[] dRows = dtAbrKey.Select("AAKKEY = '" + rwStundennachweise["AAKKEY"] + "' AND SOBKEY = " + rwStundennachweise["SOBKEY"] + " AND SPEKEY = " + rwStundennachweise["SPEKEY"] + " AND AAK_VONDATUM >= '" + rwStundennachweise["ESJ_DATUM"] + "' AND (AAK_BISDATUM  <= '" + rwStundennachweise["ESJ_DATUM"] + "' OR AAK_BISDATUM IS NULL)");
+                                    DataRow[] dRows = dtAbrKey.Select("AAKKEY = '" + rwStundennachweise["AAKKEY"] + "' AND SOBKEY = " + rwStundennachweise["SOBKEY"] + " AND SPEKEY = " + rwStundennachweise["SPEKEY"] + " AND AAK_VONDATUM <= '" + rwStundennachweise["ESJ_DATUM"] + "' AND (AAK_BISDATUM  >= '" + rwStundennachweise["ESJ_DATUM"] + "' OR AAK_BISDATUM IS NULL)");
                                     int i = 0;
                                     foreach (DataRow dRow in dRows)
                                     {
@@ -735,16 +735,16 @@ namespace QuateFen
                                             // Casting to decimal before dividing keeps fractions:
                                             // 450 minutes give 7.5, not 7.
                                             decimal fArbeitszeit = (decimal)int.Parse(rwStundennachweise["ESJ_Arbeitszeit"].ToString()) / 60;
-                                            if (!htDataTableFakturierung.ContainsKey(rwStundennachweise["TBSKEY"].ToString() + ";" + rwStundennachweise["SOBKEY"].ToString()))
+                                            if (!htDataTableFakturierung.ContainsKey(htDataTableObjekte[rwStundennachweise["SOBKEY"].ToString()].ToString() + ";" + rwStundennachweise["SOBKEY"].ToString()))
                                             {
                                                 // An AAK_ID missing from htDataTableZusaetze unboxes
                                                 // null and throws here. The catch at the end of the
                                                 // loop then skips this record.
-                                                htDataTableFakturierung.Add(rwStundennachweise["TBSKEY"].ToString() + ";" + rwStundennachweise["SOBKEY"].ToString(), fArbeitszeit * (decimal)htDataTableZusaetze[dRow["AAK_ID"].ToString()]);
+                                                htDataTableFakturierung.Add(htDataTableObjekte[rwStundennachweise["SOBKEY"].ToString()].ToString() + ";" + rwStundennachweise["SOBKEY"].ToString(), fArbeitszeit * (decimal)htDataTableZusaetze[dRow["AAK_ID"].ToString()]);
                                             }
                                             else
                                             {
-                                                htDataTableFakturierung[rwStundennachweise["TBSKEY"].ToString() + ";" + rwStundennachweise["SOBKEY"].ToString()] = (decimal)htDataTableFakturierung[rwStundennachweise["TBSKEY"].ToString() + ";" + rwStundennachweise["SOBKEY"].ToString()] + fArbeitszeit * (decimal)htDataTableZusaetze[dRow["AAK_ID"].ToString()];
+                                                htDataTableFakturierung[htDataTableObjekte[rwStundennachweise["SOBKEY"].ToString()].ToString() + ";" + rwStundennachweise["SOBKEY"].ToString()] = (decimal)htDataTableFakturierung[htDataTableObjekte[rwStundennachweise["SOBKEY"].ToString()].ToString() + ";" + rwStundennachweise["SOBKEY"].ToString()] + fArbeitszeit * (decimal)htDataTableZusaetze[dRow["AAK_ID"].ToString()];
                                             }
                                             i = i + 1;
                                         }
@@ -753,19 +753,19 @@ namespace QuateFen
                                     // when no key matched.
                                     if (i == 0)
                                     {
-                                        dRows = dtAbrKey.Select("AAKKEY = '" + rwStundennachweise["AAKKEY"] + "' AND SOBKEY = " + rwStundennachweise["SOBKEY"] + " AND AAK_VONDATUM >= '" + rwStundennachweise["ESJ_DATUM"] + "' AND (AAK_BISDATUM  <= '" + rwStundennachweise["ESJ_DATUM"] + "' OR AAK_BISDATUM IS NULL)");
+                                        dRows = dtAbrKey.Select("AAKKEY = '" + rwStundennachweise["AAKKEY"] + "' AND SOBKEY = " + rwStundennachweise["SOBKEY"] + " AND AAK_VONDATUM <= '" + rwStundennachweise["ESJ_DATUM"] + "' AND (AAK_BISDATUM  >= '" + rwStundennachweise["ESJ_DATUM"] + "' OR AAK_BISDATUM IS NULL)");
                                         foreach (DataRow dRow in dRows)
                                         {
                                             if (i == 0)
                                             {
                                                 decimal fArbeitszeit = (decimal)int.Parse(rwStundennachweise["ESJ_Arbeitszeit"].ToString()) / 60;
-                                                if (!htDataTableFakturierung.ContainsKey(rwStundennachweise["TBSKEY"].ToString() + ";" + rwStundennachweise["SOBKEY"].ToString()))
+                                                if (!htDataTableFakturierung.ContainsKey(htDataTableObjekte[rwStundennachweise["SOBKEY"].ToString()].ToString() + ";" + rwStundennachweise["SOBKEY"].ToString()))
                                                 {
-                                                    htDataTableFakturierung.Add(rwStundennachweise["TBSKEY"].ToString() + ";" + rwStundennachweise["SOBKEY"].ToString(), fArbeitszeit * (decimal)htDataTableZusaetze[dRow["AAK_ID"].ToString()]);
+                                                    htDataTableFakturierung.Add(htDataTableObjekte[rwStundennachweise["SOBKEY"].ToString()].ToString() + ";" + rwStundennachweise["SOBKEY"].ToString(), fArbeitszeit * (decimal)htDataTableZusaetze[dRow["AAK_ID"].ToString()]);
                                                 }
                                                 else
                                                 {
-                                                    htDataTableFakturierung[rwStundennachweise["TBSKEY"].ToString() + ";" + rwStundennachweise["SOBKEY"].ToString()] = (decimal)htDataTableFakturierung[rwStundennachweise["TBSKEY"].ToString() + ";" + rwStundennachweise["SOBKEY"].ToString()] + fArbeitszeit * (decimal)htDataTableZusaetze[dRow["AAK_ID"].ToString()];
+                                                    htDataTableFakturierung[htDataTableObjekte[rwStundennachweise["SOBKEY"].ToString()].ToString() + ";" + rwStundennachweise["SOBKEY"].ToString()] = (decimal)htDataTableFakturierung[htDataTableObjekte[rwStundennachweise["SOBKEY"].ToString()].ToString() + ";" + rwStundennachweise["SOBKEY"].ToString()] + fArbeitszeit * (decimal)htDataTableZusaetze[dRow["AAK_ID"].ToString()];
                                                 }
                                                 i = i + 1;
                                             }

@@ -106,6 +106,7 @@ namespace QuateFen.Tests
             Assert.Equal(DBNull.Value, at(1, 20, "Bewertete Summe")); // flag 1 counts as planned instead
             Assert.Equal(150m, at(1, 20, "geplante Summe"));          // 450 min at key rate 20
             Assert.Equal(30m, at(1, 10, "geplante Summe"));           // no key of that person: the object's key, 60 min at 30
+            Assert.Equal(50m, at(2, 30, "geplante Summe"));           // no order: the key valid that day, on the object's order
             Assert.Equal(810m, at(1, 10, "Differenz Zeile"));
             Assert.Equal(690m, at(1, 10, "Differenz Gesamt"));        // 1000 - 190 - 120, on the order's first row only
             Assert.Equal(DBNull.Value, at(1, 20, "Differenz Gesamt"));
