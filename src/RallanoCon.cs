@@ -56,12 +56,18 @@ namespace QuateFen
       cmd.CommandTimeout = 2400;
       // Open throws if the connection is already open, so every path here must end closed.
       con.Open ();
-      OdbcDataReader reader = cmd.ExecuteReader ();
-      DataTable dt = new DataTable ();
-      dt.Load (reader);
-      RowCount = dt.Rows.Count;
-      con.Close ();
-      return dt;
+      try
+      {
+        OdbcDataReader reader = cmd.ExecuteReader ();
+        DataTable dt = new DataTable ();
+        dt.Load (reader);
+        RowCount = dt.Rows.Count;
+        return dt;
+      }
+      finally
+      {
+        con.Close ();
+      }
     }
 
     /// <summary>

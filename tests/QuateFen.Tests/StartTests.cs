@@ -46,9 +46,12 @@ namespace QuateFen.Tests
         public void ExecuteDataReadsTheSameRowsAsGetDataTableAndDataSetToArrayListOneColumn()
         {
             RallanoCon.ConnectionString = TestSupport.ConnectionString;
+            // A failed query leaves the connection closed, so the next call opens it again.
+            RallanoCon.Query = "SELECT Query_ID FROM PUB.KEINE_TABELLE";
+            Assert.Throws<OdbcException>(() => RallanoCon.ExecuteData());
             RallanoCon.Query = "SELECT Query_ID, Ansicht, KzAuslieferung FROM PUB.PIV_QUERY ORDER BY Query_ID";
-            DataTable filled = RallanoCon.GetDataTable();
             DataTable read = RallanoCon.ExecuteData();
+            DataTable filled = RallanoCon.GetDataTable();
 
             Assert.True(read.Rows.Count >= 3);
             Assert.Equal(read.Rows.Count, RallanoCon.Count);
