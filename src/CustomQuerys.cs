@@ -20,6 +20,7 @@ namespace QuateFen
             RallanoCon.Query = Query;
             DataTable dt = new DataTable(TableName);
             dt = RallanoCon.GetDataTable();
+            dt.TableName = TableName;
             ds.Tables.Add(dt);
         }
         public static DataTable GetDataTable()
@@ -59,7 +60,8 @@ namespace QuateFen
             ds.Relations.Clear();
             if (ds.Tables.Count > 0)
             {
-                ds.Tables.Remove(ds.Tables[1]);
+                if (ds.Tables.Count > 1)
+                    ds.Tables.Remove(ds.Tables[1]);
                 ds.Tables.Remove(ds.Tables[0]);
             }
         }

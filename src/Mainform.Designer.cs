@@ -458,6 +458,7 @@ namespace QuateFen
                 DialogResult dialogResult = form.ShowDialog();
                 valueVonDatum = tbVonDatum.Text;
                 valueBisDatum = tbBisDatum.Text;
+                form.Dispose();
                 return dialogResult;
             }
 
