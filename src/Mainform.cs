@@ -1327,21 +1327,19 @@ namespace QuateFen
                 DataTable NVTTage = RallanoCon.GetDataTable();
                 Hashtable htPE = new Hashtable();
                 Hashtable htO = new Hashtable();
-                // This local dt hides the dt field within this branch.
-                DataTable dt = new DataTable();
-                string COUNTwurzel;
+                string sObjekte;
                 // The client condition is taken as in the Sollstunden view, here after "WHERE
                 // e.SMAKEY =".
                 string sMandant = Regex.Split(Regex.Split(RallanoCon.Query, "WHERE e.SMAKEY =")[1], "AND")[0];
                 string sDPOStunden = @"SELECT d.SMAKEY, d.SMAKEY_Heimat, d.SOBKEY, d.SPEKEY, d.DPO_STATUS
                             FROM PUB.DPO d
                             WHERE d.SMAKEY = mandant AND d.SMAKEY_Heimat = mandant AND d.DPO_STATUS = 'A'";
-                COUNTwurzel = @"SELECT o.SMAKEY, o.SOBKEY, o.SOB_NAME1, o.SOB_NAME2
+                sObjekte = @"SELECT o.SMAKEY, o.SOBKEY, o.SOB_NAME1, o.SOB_NAME2
                             FROM PUB.SOB o
                             WHERE o.SMAKEY = mandant";
 
                 string sDPOStundenQ = sDPOStunden.Replace("mandant", sMandant);
-                COUNTwurzel = COUNTwurzel.Replace("mandant", sMandant);
+                sObjekte = sObjekte.Replace("mandant", sMandant);
 
                 barLadeDaten.Caption = "Lade Personal/Objekt Zuordnung...";
                 Application.DoEvents();
@@ -1352,8 +1350,8 @@ namespace QuateFen
                 barLadeDaten.Caption = "Lade Objektdaten...";
                 Application.DoEvents();
 
-                RallanoCon.Query = COUNTwurzel;
-                dt = RallanoCon.GetDataTable();
+                RallanoCon.Query = sObjekte;
+                DataTable dtObjekte = RallanoCon.GetDataTable();
                 DataTable NVTTageV = NVTTage.Clone();
                 htPE.Clear();
 
@@ -1368,14 +1366,14 @@ namespace QuateFen
                     {
                         if (htPE.ContainsKey(rwDPOZuordnung["SPEKEY"].ToString()))
                         {
-                            COUNTwurzel = htPE[rwDPOZuordnung["SPEKEY"].ToString()].ToString();
-                            COUNTwurzel = COUNTwurzel + ";" + rwDPOZuordnung["SOBKEY"].ToString();
-                            htPE[rwDPOZuordnung["SPEKEY"].ToString()] = COUNTwurzel;
+                            sObjekte = htPE[rwDPOZuordnung["SPEKEY"].ToString()].ToString();
+                            sObjekte = sObjekte + ";" + rwDPOZuordnung["SOBKEY"].ToString();
+                            htPE[rwDPOZuordnung["SPEKEY"].ToString()] = sObjekte;
                         }
                         else
                         {
-                            COUNTwurzel = rwDPOZuordnung["SOBKEY"].ToString();
-                            htPE.Add(rwDPOZuordnung["SPEKEY"].ToString(), COUNTwurzel);
+                            sObjekte = rwDPOZuordnung["SOBKEY"].ToString();
+                            htPE.Add(rwDPOZuordnung["SPEKEY"].ToString(), sObjekte);
                         }
                     }
                     catch (Exception)
@@ -1384,7 +1382,7 @@ namespace QuateFen
 
                 // Name1 and name2 are stored joined by ';' and split again when copied, so a ';'
                 // inside a name shifts the parts.
-                foreach (DataRow rwObjDat in dt.Rows)
+                foreach (DataRow rwObjDat in dtObjekte.Rows)
                 {
                     try
                     {
@@ -1438,8 +1436,8 @@ namespace QuateFen
                     else if (htPE.ContainsKey(rwDPOTage["SPEKEY"].ToString()))
                     {
 
-                        string[] AA = htPE[rwDPOTage["SPEKEY"].ToString()].ToString().Split(';');
-                        foreach (string SOBZuordnung in AA)
+                        string[] sArrObjekte = htPE[rwDPOTage["SPEKEY"].ToString()].ToString().Split(';');
+                        foreach (string SOBZuordnung in sArrObjekte)
                         {
                             DataRow QueryResultRW = NVTTageV.NewRow();
                             QueryResultRW["SPEKEY"] = rwDPOTage["SPEKEY"];
