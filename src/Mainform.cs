@@ -525,16 +525,14 @@ namespace QuateFen
             }
             else if (barListAnsicht.Caption.Equals("Bestellscheine"))
             {            
-                DataTable dtQuery = new DataTable();
-                DataTable dtAnzahlAuswahl = new DataTable();
                 Hashtable htDataTableBestellscheinPosten = new Hashtable();
                 Hashtable htDataTableRechnungenGedruckt = new Hashtable();
                 Hashtable htDataTableRechnungenUngebucht = new Hashtable();
                 Hashtable htDataTableObjekte = new Hashtable();
                 Hashtable htDataTableStundennachweise = new Hashtable();
                 Hashtable htDataTableZusaetze = new Hashtable();
-                Hashtable htDataTableZeiledifferenz = new Hashtable();
                 Hashtable htDataTableGesamtdifferenz = new Hashtable();
+                Hashtable htDataTableBewertung = new Hashtable();
                 Hashtable htDataTableFakturierung = new Hashtable();
                 Hashtable htDataTableDifferenzDuplikat = new Hashtable();
 
@@ -567,7 +565,7 @@ namespace QuateFen
                 Application.DoEvents();
 
                 RallanoCon.Query = query1;
-                dtQuery = RallanoCon.GetDataTable();
+                DataTable dtQuery = RallanoCon.GetDataTable();
 
                 // These columns are filled per TBSKEY;SOBKEY below. Rows without a match stay
                 // DBNull and show blank.
@@ -628,7 +626,7 @@ namespace QuateFen
                 Application.DoEvents();
 
                 RallanoCon.Query = query3;
-                dtAnzahlAuswahl = RallanoCon.GetDataTable();
+                DataTable dtBewertung = RallanoCon.GetDataTable();
 
                 barLadeDaten.Caption = "Lade Objekte...";
                 Application.DoEvents();
@@ -843,21 +841,21 @@ namespace QuateFen
                 barLadeDaten.Caption = "Konvertiere Bewertung Faktur...";
                 Application.DoEvents();
 
-                foreach (DataRow rwAnzahlAuswahl in dtAnzahlAuswahl.Rows)
+                foreach (DataRow rwBewertung in dtBewertung.Rows)
                 {
                     try
                     {
                         // Only BFA rows whose ESJKEY was remembered above (flag 2 or 3) count.
                         // Their sum is keyed by the record's order and the BFA row's own SOBKEY.
-                        if (htDataTableStundennachweise.ContainsKey(rwAnzahlAuswahl["ESJKEY"].ToString()))
+                        if (htDataTableStundennachweise.ContainsKey(rwBewertung["ESJKEY"].ToString()))
                         {
-                            if (!htDataTableGesamtdifferenz.ContainsKey(htDataTableStundennachweise[rwAnzahlAuswahl["ESJKEY"].ToString()].ToString() + ";" + rwAnzahlAuswahl["SOBKEY"].ToString()))
+                            if (!htDataTableBewertung.ContainsKey(htDataTableStundennachweise[rwBewertung["ESJKEY"].ToString()].ToString() + ";" + rwBewertung["SOBKEY"].ToString()))
                             {
-                                htDataTableGesamtdifferenz.Add(htDataTableStundennachweise[rwAnzahlAuswahl["ESJKEY"].ToString()].ToString() + ";" + rwAnzahlAuswahl["SOBKEY"].ToString(), (decimal)rwAnzahlAuswahl["Bewertete Summe"]);
+                                htDataTableBewertung.Add(htDataTableStundennachweise[rwBewertung["ESJKEY"].ToString()].ToString() + ";" + rwBewertung["SOBKEY"].ToString(), (decimal)rwBewertung["Bewertete Summe"]);
                             }
                             else
                             {
-                                htDataTableGesamtdifferenz[htDataTableStundennachweise[rwAnzahlAuswahl["ESJKEY"].ToString()].ToString() + ";" + rwAnzahlAuswahl["SOBKEY"].ToString()] = (decimal)htDataTableGesamtdifferenz[htDataTableStundennachweise[rwAnzahlAuswahl["ESJKEY"].ToString()].ToString() + ";" + rwAnzahlAuswahl["SOBKEY"].ToString()] + (decimal)rwAnzahlAuswahl["Bewertete Summe"];
+                                htDataTableBewertung[htDataTableStundennachweise[rwBewertung["ESJKEY"].ToString()].ToString() + ";" + rwBewertung["SOBKEY"].ToString()] = (decimal)htDataTableBewertung[htDataTableStundennachweise[rwBewertung["ESJKEY"].ToString()].ToString() + ";" + rwBewertung["SOBKEY"].ToString()] + (decimal)rwBewertung["Bewertete Summe"];
                             }
                         }
                     }
@@ -878,22 +876,22 @@ namespace QuateFen
                     // same order subtracts its amount. Example: AuftrSumme 1000 with objects
                     // invoiced 300 and 200 gives 500. A row repeated for the same TBSKEY;SOBKEY
                     // pair subtracts that amount again.
-                    if (!htDataTableZeiledifferenz.ContainsKey(rwdTSumme["TBSKEY"].ToString()))
+                    if (!htDataTableGesamtdifferenz.ContainsKey(rwdTSumme["TBSKEY"].ToString()))
                     {
                         if (htDataTableBestellscheinPosten.ContainsKey(rwdTSumme["TBSKEY"].ToString() + ";" + rwdTSumme["SOBKEY"].ToString()))
                         {
-                            htDataTableZeiledifferenz.Add(rwdTSumme["TBSKEY"].ToString(), (decimal)rwdTSumme["TBS_AuftrSumme"] - (decimal)htDataTableBestellscheinPosten[rwdTSumme["TBSKEY"].ToString() + ";" + rwdTSumme["SOBKEY"].ToString()]);
+                            htDataTableGesamtdifferenz.Add(rwdTSumme["TBSKEY"].ToString(), (decimal)rwdTSumme["TBS_AuftrSumme"] - (decimal)htDataTableBestellscheinPosten[rwdTSumme["TBSKEY"].ToString() + ";" + rwdTSumme["SOBKEY"].ToString()]);
                         }
                         else
                         {
-                            htDataTableZeiledifferenz.Add(rwdTSumme["TBSKEY"].ToString(), (decimal)rwdTSumme["TBS_AuftrSumme"]);
+                            htDataTableGesamtdifferenz.Add(rwdTSumme["TBSKEY"].ToString(), (decimal)rwdTSumme["TBS_AuftrSumme"]);
                         }
                     }
                     else
                     {
                         if (htDataTableBestellscheinPosten.ContainsKey(rwdTSumme["TBSKEY"].ToString() + ";" + rwdTSumme["SOBKEY"].ToString()))
                         {
-                            htDataTableZeiledifferenz[rwdTSumme["TBSKEY"].ToString()] = (decimal)htDataTableZeiledifferenz[rwdTSumme["TBSKEY"].ToString()] - (decimal)htDataTableBestellscheinPosten[rwdTSumme["TBSKEY"].ToString() + ";" + rwdTSumme["SOBKEY"].ToString()];
+                            htDataTableGesamtdifferenz[rwdTSumme["TBSKEY"].ToString()] = (decimal)htDataTableGesamtdifferenz[rwdTSumme["TBSKEY"].ToString()] - (decimal)htDataTableBestellscheinPosten[rwdTSumme["TBSKEY"].ToString() + ";" + rwdTSumme["SOBKEY"].ToString()];
                         }
                     }
                 }
@@ -916,7 +914,7 @@ namespace QuateFen
                     // first row and leave the other two empty.
                     if (!htDataTableDifferenzDuplikat.ContainsKey(rwQ["TBSKEY"].ToString()))
                     {
-                        rwQ["Differenz Gesamt"] = (decimal)htDataTableZeiledifferenz[rwQ["TBSKEY"].ToString()];
+                        rwQ["Differenz Gesamt"] = (decimal)htDataTableGesamtdifferenz[rwQ["TBSKEY"].ToString()];
                         htDataTableDifferenzDuplikat.Add(rwQ["TBSKEY"].ToString(), rwQ["TBSKEY"].ToString());
                     }
 
@@ -930,9 +928,9 @@ namespace QuateFen
                         rwQ["ungebuchte Rechnungen"] = htDataTableRechnungenUngebucht[rwQ["TBSKEY"].ToString() + ";" + rwQ["SOBKEY"].ToString()];
                     }
 
-                    if (htDataTableGesamtdifferenz.ContainsKey(rwQ["TBSKEY"].ToString() + ";" + rwQ["SOBKEY"].ToString()))
+                    if (htDataTableBewertung.ContainsKey(rwQ["TBSKEY"].ToString() + ";" + rwQ["SOBKEY"].ToString()))
                     {
-                        rwQ["Bewertete Summe"] = htDataTableGesamtdifferenz[rwQ["TBSKEY"].ToString() + ";" + rwQ["SOBKEY"].ToString()];
+                        rwQ["Bewertete Summe"] = htDataTableBewertung[rwQ["TBSKEY"].ToString() + ";" + rwQ["SOBKEY"].ToString()];
                     }
 
                     if (htDataTableFakturierung.ContainsKey(rwQ["TBSKEY"].ToString() + ";" + rwQ["SOBKEY"].ToString()))
