@@ -18,14 +18,12 @@ namespace QuateFen
         public static void AddTable(string TableName, string Query)
         {
             RallanoCon.Query = Query;
-            DataTable dt = new DataTable(TableName);
-            dt = RallanoCon.GetDataTable();
+            DataTable dt = RallanoCon.GetDataTable();
             dt.TableName = TableName;
             ds.Tables.Add(dt);
         }
         public static DataTable GetDataTable()
         {
-            DataTable dt = new DataTable();
             // Requires at least two tables added through AddTable, in order, before this call.
             if (ds.Tables[1].Columns.Contains("RKO_BUCHDAT"))
             {
@@ -39,7 +37,7 @@ namespace QuateFen
             // otherwise they are appended. The renames above let its columns line up with the
             // first table's.
             ds.Tables[0].Merge(ds.Tables[1]);
-            dt = ds.Tables[0];
+            DataTable dt = ds.Tables[0];
             // Expression columns recompute on every read; ISNULL treats a missing side as zero, so
             // 120 billed and no payroll row gives 120.
             ds.Tables[0].Columns.Add(new DataColumn("Differenz Betrag",typeof(decimal),"ISNULL([Faktur Betrag],0) - ISNULL([Lohn Betrag],0)"));

@@ -135,8 +135,8 @@ namespace QuateFen
             catch (Exception exp)
             {
                 DialogResult[] diaRes = new[] { DialogResult.OK, DialogResult.No };
-                DialogResult Link = RallanoCon.Show(this, "Es konnte keine Verbindung aufgebaut werden. Für weitere Details klicken sie auf NEIN", "Verbindungsfehler!", diaRes, Data.close);
-                if (Link == DialogResult.No)
+                DialogResult dialogResult = RallanoCon.Show(this, "Es konnte keine Verbindung aufgebaut werden. Für weitere Details klicken sie auf NEIN", "Verbindungsfehler!", diaRes, Data.close);
+                if (dialogResult == DialogResult.No)
                 {
                     RallanoCon.Show(this, exp.ToString(), "Details", new[] { DialogResult.OK }, Data.close);
                 }
@@ -145,17 +145,16 @@ namespace QuateFen
             }
             FillAnsicht();
 
-            DataTable dtGoodConfig = new DataTable();
             // This needs sBenutzer, so FillAnsicht must run before it. Single quotes are doubled
             // for the SQL literal.
             RallanoCon.Query = "SELECT r.reg_dat1, r.reg_dat2, r.reg_log2 FROM PUB.REG r WHERE r.TBNKEY = '" + sBenutzer.Replace("'", "''") + "' AND r.REGKEY = 'pivotaufr.p'";
-            dtGoodConfig = RallanoCon.GetDataTable();
+            DataTable dtReg = RallanoCon.GetDataTable();
             bLohnabrechnungSollstunden = false;
             dVon = DateTime.MinValue;
             dBis = DateTime.MinValue;
             // If several rows have reg_log2 "True", the last one sets dVon and dBis. Without such
             // a row, both stay DateTime.MinValue and the flag stays false.
-            foreach (DataRow dr in dtGoodConfig.Rows)
+            foreach (DataRow dr in dtReg.Rows)
             {
                 if (dr["reg_log2"].ToString() == "True")
                 {
@@ -465,14 +464,13 @@ namespace QuateFen
             }
             else if (barListAnsicht.Caption.Equals("Anzahl Mitarbeiter pro Anfangs-Stunde"))
             {
-                DataTable arrQuery = new DataTable();
-                arrQuery = RallanoCon.GetDataTable();
+                DataTable dtQuery = RallanoCon.GetDataTable();
 
                 // Clone copies columns only; the rows are built below.
-                DataTable DTErgebnis = arrQuery.Clone();
+                DataTable DTErgebnis = dtQuery.Clone();
                 DataRow row;
 
-                foreach (DataRow row1 in arrQuery.Rows)
+                foreach (DataRow row1 in dtQuery.Rows)
                 {
                     int von = int.Parse(row1["ESJ_VONSTD"].ToString());
                     int bis = int.Parse(row1["ESJ_BISSTD"].ToString());
@@ -951,8 +949,6 @@ namespace QuateFen
                 Hashtable htArbZeitenResult = new Hashtable();
                 Hashtable htSollstunden = new Hashtable();
                 Hashtable htObjektname = new Hashtable();
-                DataTable dtErgebnis = new DataTable();
-                DataTable dtKalender = new DataTable();
                 string sSQL;
                 // The client condition is cut out of the configured SQL text: everything after
                 // "WHERE l.SMAKEY =" up to the next "AND". Example: "... WHERE l.SMAKEY = 3 AND
@@ -961,8 +957,7 @@ namespace QuateFen
                 string sMandant = System.Text.RegularExpressions.Regex.Split(System.Text.RegularExpressions.Regex.Split(RallanoCon.Query, "WHERE l.SMAKEY =")[1], "AND")[0];
                 bool bFeiertagString = false;
                 bool bSamstagSonntag = false;
-                DataTable dtErgPivot = new DataTable();
-                dtErgPivot = RallanoCon.GetDataTable();
+                DataTable dtErgPivot = RallanoCon.GetDataTable();
                 sSQL = "SELECT s.SPEKEY, s.spl_arbtnr1, s.spl_arbtnr2, s.spl_arbtnr3, s.spl_arbtnr4, s.spl_arbtnr5, s.spl_arbtnr6, s.spl_arbtnr7, s.spl_arbtF, s.SPL_PAZTGL, s.SPL_MNORMAZ\r\n                            FROM PUB.SPL s\r\n                            WHERE s.SMAKEY = mandant";
                 string sSQL2 = "SELECT k.TBLKEY, k.KTKKEY, k.TTTKEY    \r\n                            FROM PUB.KTK k\r\n                            WHERE k.SMAKEY = mandant AND k.SOBKEY = 0 AND k.KTKKEY >= TO_DATE(vondatum) AND k.KTKKEY <= TO_DATE(bisdatum)";
                 string sSQL3 = "SELECT t.TPA_FLOGICAL, t.TPAKEY   \r\n                            FROM PUB.TPA t\r\n                            WHERE (t.SMAKEY = 0 OR t.SMAKEY = mandant) AND (t.TPAKEY = 803 OR t.TPAKEY = 960)";
@@ -978,13 +973,13 @@ namespace QuateFen
                 Application.DoEvents();
 
                 RallanoCon.Query = sSQL;
-                dtErgebnis = RallanoCon.GetDataTable();                
+                DataTable dtErgebnis = RallanoCon.GetDataTable();                
                 
                 barLadeDaten.Caption = "Lade Kalender...";
                 Application.DoEvents();
 
                 RallanoCon.Query = sSQL2a;
-                dtKalender = RallanoCon.GetDataTable();
+                DataTable dtKalender = RallanoCon.GetDataTable();
                 
                 barLadeDaten.Caption = "Lade Parameter...";
                 Application.DoEvents();
