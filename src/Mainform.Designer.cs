@@ -443,8 +443,6 @@ namespace QuateFen
                             DateTime bisDatum;
                             if(DateTime.TryParse(tbVonDatum.Text, out vonDatum) == true && DateTime.TryParse(tbBisDatum.Text, out bisDatum) == true)
                             {
-                                vonDatum = DateTime.Parse(tbVonDatum.Text);
-                                bisDatum = DateTime.Parse(tbBisDatum.Text);
                                 if (bisDatum.Date < vonDatum.Date)
                                 {
                                     MessageBox.Show(form, "Das Bis-Datum muss größer als das Von-Datum sein", "Falsches Datum", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -469,7 +467,7 @@ namespace QuateFen
 
                 if (string.Compare(t.Substring(6), string.Empty) == 0)
                 {
-                    t += DateTime.Today.Year.ToString(); ;
+                    t += DateTime.Today.Year.ToString();
                     maskedTextbox.Text = t;
                 }
             }
@@ -481,7 +479,7 @@ namespace QuateFen
 
                 if (string.Compare(t.Substring(6), string.Empty) == 0)
                 {
-                    t += DateTime.Today.Year.ToString(); ;
+                    t += DateTime.Today.Year.ToString();
                     maskedTextbox.Text = t;
                 }
             }

@@ -85,7 +85,7 @@ namespace QuateFen
             {
                 if (i > 0)
                 {
-                    val += s.ToString();
+                    val += s;
                 }
                 i++;
             }
@@ -343,7 +343,7 @@ namespace QuateFen
             // Gives the layout path below a folder when none has been chosen.
             if (Settings.Default.Dateipfad == "")
             {
-                Settings.Default.Dateipfad = Application.StartupPath.ToString();
+                Settings.Default.Dateipfad = Application.StartupPath;
             }
 
             // Saved before the query runs, so the entered range persists even when loading fails.
@@ -1015,11 +1015,11 @@ namespace QuateFen
                     // (SMAKEY 0) and a client row may both come back; whichever comes later wins.
                     if (rwParameter["TPAKEY"].ToString() == "803")
                     {
-                        bFeiertagString = ((bool)rwParameter["TPA_FLOGICAL"]);
+                        bFeiertagString = (bool)rwParameter["TPA_FLOGICAL"];
                     }
                     if (rwParameter["TPAKEY"].ToString() == "960")
                     {
-                        bSamstagSonntag = ((bool)rwParameter["TPA_FLOGICAL"]);
+                        bSamstagSonntag = (bool)rwParameter["TPA_FLOGICAL"];
                     }                    
                 }
 
@@ -1207,10 +1207,10 @@ namespace QuateFen
                             // Entries of type "F" count only when sWoche[7] (spl_arbtF) is "True".
                             // Every counted day must also be a working day in sWoche for its
                             // weekday.
-                            if (sKalenderEintragKey != "F" || (sKalenderEintragKey == "F" && sWoche[7].ToString() == "True"))
+                            if (sKalenderEintragKey != "F" || (sKalenderEintragKey == "F" && sWoche[7] == "True"))
                             {
                                 int iWoche = (int)i.DayOfWeek;
-                                if (sWoche[iWoche].ToString() == "True")
+                                if (sWoche[iWoche] == "True")
                                 {
                                     // Only the first counted day of a month creates the entry with
                                     // dMinuten. Later days add to it only when bFeiertagString is
@@ -1258,15 +1258,15 @@ namespace QuateFen
                     // The key parts are 0 object, 1 SLKKEY, 2 SLK_BEZ, 3 year and 4 month.
                     string[] sDatKonvert = iValuePair.Key.ToString().Split(';');
                     // Objekte müssen in der Ergebnis-Tabelle enthalten sein
-                    if (htObjektname.ContainsKey(sDatKonvert[0].ToString()))
+                    if (htObjektname.ContainsKey(sDatKonvert[0]))
                     {
                         // Only objects that appear in the Ist rows get a Soll row, since their
                         // name comes from htObjektname.
                         dRSS = dtErgebnisSollstunden.NewRow();
                         dRSS["SOBKEY"] = sDatKonvert[0];
-                        dRSS["SOB_NAME1"] = htObjektname[sDatKonvert[0].ToString()].ToString();
-                        dRSS["Leistung"] = sDatKonvert[1].ToString();
-                        dRSS["Leistungsbezeichnung"] = sDatKonvert[2].ToString();
+                        dRSS["SOB_NAME1"] = htObjektname[sDatKonvert[0]].ToString();
+                        dRSS["Leistung"] = sDatKonvert[1];
+                        dRSS["Leistungsbezeichnung"] = sDatKonvert[2];
                         dRSS["BLO_DATUM"] = new DateTime(int.Parse(sDatKonvert[3]), int.Parse(sDatKonvert[4]), 1);
                         // Minutes become hours as a decimal: 150 minutes give 2.5.
                         dRSS["Soll-Stunden Objekt"] = Convert.ToDecimal(iValuePair.Value) / 60;
@@ -1445,10 +1445,10 @@ namespace QuateFen
                             QueryResultRW["ESJ_STDNWNR"] = rwDPOTage["ESJ_STDNWNR"];
                             QueryResultRW["SPE_NAME1"] = rwDPOTage["SPE_NAME1"];
 
-                            if (htO.ContainsKey(SOBZuordnung.ToString()))
+                            if (htO.ContainsKey(SOBZuordnung))
                             {
-                                QueryResultRW["SOB_NAME1"] = htO[SOBZuordnung.ToString()].ToString().Split(';')[0].ToString();
-                                QueryResultRW["SOB_NAME2"] = htO[SOBZuordnung.ToString()].ToString().Split(';')[1].ToString();
+                                QueryResultRW["SOB_NAME1"] = htO[SOBZuordnung].ToString().Split(';')[0];
+                                QueryResultRW["SOB_NAME2"] = htO[SOBZuordnung].ToString().Split(';')[1];
                             }
                             else
                             {
@@ -1730,7 +1730,7 @@ namespace QuateFen
             // value must parse as an integer.
             if (e.Field.Caption == "Tageszeit")
             {
-                int time = int.Parse(e.Value.ToString()); ;
+                int time = int.Parse(e.Value.ToString());
                 if (time <= 11)
                     e.GroupValue = "Vormittag";
                 else if (time > 11 && time < 18)
