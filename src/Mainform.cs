@@ -17,7 +17,7 @@ namespace QuateFen
     {      
 
         /// <summary>       
-        /// OBDC-Verbindung
+        /// ODBC-Verbindung
         /// </summary>
         OdbcConnection con = new OdbcConnection();
 
@@ -27,13 +27,13 @@ namespace QuateFen
         DateTime tstart;
 
         /// <summary>
-        /// OBDBC-Command
+        /// ODBC-Command
         /// </summary>
         OdbcCommand cmd = new OdbcCommand();
 
 
         /// <summary>
-        /// OBDC-Data-Adapter
+        /// ODBC-Data-Adapter
         /// </summary>
         OdbcDataAdapter da = new OdbcDataAdapter();
 
@@ -92,10 +92,10 @@ namespace QuateFen
             return val;
         }
 
-        private void PivotField(PivotArea DataArea, string Caption, string FieldName, string Name)
+        private void PivotField(PivotArea Area, string Caption, string FieldName, string Name)
         {
             PivotGridField PivotField = new PivotGridField();
-            PivotField.Area = DataArea;
+            PivotField.Area = Area;
             PivotField.AreaIndex = 0;
             PivotField.Caption = Caption;
             PivotField.FieldName = FieldName;
@@ -103,10 +103,10 @@ namespace QuateFen
             pivotGrid.Fields.Add(PivotField);
         }
 
-        private void PivotField(PivotArea DataArea, string Caption, string FieldName, string Name, PivotGroupInterval GroupInterval)
+        private void PivotField(PivotArea Area, string Caption, string FieldName, string Name, PivotGroupInterval GroupInterval)
         {
             PivotGridField PivotField = new PivotGridField();
-            PivotField.Area = DataArea;
+            PivotField.Area = Area;
             PivotField.AreaIndex = 0;
             PivotField.Caption = Caption;
             PivotField.FieldName = FieldName;
@@ -115,7 +115,7 @@ namespace QuateFen
             pivotGrid.Fields.Add(PivotField);
         }
 
-        #region Datei Form1_Load
+        #region Datei Mainform_Load
         // Datei - OpenGrid
         private void Mainform_Load(object sender, EventArgs e)
         {            
@@ -197,7 +197,7 @@ namespace QuateFen
             this.backgroundWorker1.RunWorkerAsync();            
         }
 
-        #region MousdownHandler   
+        #region MouseDownHandler   
 
         /// <summary> 
         /// Wird beim Klicken der Maus aufgerufen
@@ -1669,7 +1669,7 @@ namespace QuateFen
         {
         }
 
-        #region PivotGrid página (Druckansicht)
+        #region PivotGrid Druckansicht
         
         // Druck
         private void barButtonItem1_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
