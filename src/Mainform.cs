@@ -1324,20 +1324,20 @@ namespace QuateFen
                 // The client condition is taken as in the Sollstunden view, here after "WHERE
                 // e.SMAKEY =".
                 string sMandant = Regex.Split(Regex.Split(RallanoCon.Query, "WHERE e.SMAKEY =")[1], "AND")[0];
-                string sDPOStunden = @"SELECT d.SMAKEY, d.SMAKEY_Heimat, d.SOBKEY, d.SPEKEY, d.DPO_STATUS
+                string sDPOZuordnung = @"SELECT d.SMAKEY, d.SMAKEY_Heimat, d.SOBKEY, d.SPEKEY, d.DPO_STATUS
                             FROM PUB.DPO d
                             WHERE d.SMAKEY = mandant AND d.SMAKEY_Heimat = mandant AND d.DPO_STATUS = 'A'";
                 sObjekte = @"SELECT o.SMAKEY, o.SOBKEY, o.SOB_NAME1, o.SOB_NAME2
                             FROM PUB.SOB o
                             WHERE o.SMAKEY = mandant";
 
-                string sDPOStundenQ = sDPOStunden.Replace("mandant", sMandant);
+                string sDPOZuordnungQ = sDPOZuordnung.Replace("mandant", sMandant);
                 sObjekte = sObjekte.Replace("mandant", sMandant);
 
                 barLadeDaten.Caption = "Lade Personal/Objekt Zuordnung...";
                 Application.DoEvents();
 
-                RallanoCon.Query = sDPOStundenQ;
+                RallanoCon.Query = sDPOZuordnungQ;
                 DataTable dtDPOObj = RallanoCon.GetDataTable();
 
                 barLadeDaten.Caption = "Lade Objektdaten...";
